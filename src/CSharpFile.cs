@@ -203,7 +203,7 @@ public class GeneraticTerrain : MonoBehaviour {
             mainTaimer += Time.fixedDeltaTime;
         }
 
-        if (TimeAvtoGame()) TimeAvtoGame();
+        TimeAvtoGame();
     }
 
     void Update() {
@@ -389,15 +389,16 @@ public class GeneraticTerrain : MonoBehaviour {
     /// the others. At exactly 15 or 30 nothing moves.
     /// </summary>
     void TransformButton() {
+        bool sostoianie = napravlenie;
         if (mainTaimer > 15 && mainTaimer < 30) {
-            TransformButton(tranB1, napravlenie);
-            TransformButton(tranB2, napravlenie);
-            TransformButton(tranB3, napravlenie);
+            TransformButton(tranB1, sostoianie);
+            TransformButton(tranB2, sostoianie);
+            TransformButton(tranB3, sostoianie);
         }
         if (mainTaimer > 30) {
-            TransformButton(tranB2, !napravlenie);//false выполняется
-            TransformButton(tranB1, napravlenie);//true выполняется
-            TransformButton(tranB3, napravlenie);//true выполняется
+            TransformButton(tranB2, !sostoianie);//false выполняется
+            TransformButton(tranB1, sostoianie);//true выполняется
+            TransformButton(tranB3, sostoianie);//true выполняется
         }
 
 
@@ -406,19 +407,20 @@ public class GeneraticTerrain : MonoBehaviour {
     bool napravlenie;
 
     /// <summary>
-    /// napravlenie is shared, so the first button to reach its end point flips the direction for
-    /// all. MoveTowards returns the target exactly once it is in reach, so the == test can hit;
-    /// speed is 3 units a second.
+    /// All buttons move by the direction taken at the start of the frame; one that reaches its end
+    /// point turns napravlenie away from that point, so the others follow from the next frame.
+    /// MoveTowards returns the target exactly once it is in reach, so the == test can hit; speed
+    /// is 3 units a second.
     /// </summary>
     void TransformButton(Transform butObj, bool sostoianie) {
 
         if (sostoianie) {
             butObj.position = Vector2.MoveTowards(butObj.position, new Vector2(butObj.position.x, point[1].position.y), 3f * Time.deltaTime);
-            if (butObj.position.y == point[1].position.y) napravlenie = !napravlenie;
+            if (butObj.position.y == point[1].position.y) napravlenie = false;
         }
         else {
             butObj.position = Vector2.MoveTowards(butObj.position, new Vector2(butObj.position.x, point[0].position.y), 3f * Time.deltaTime);
-            if (butObj.position.y == point[0].position.y) napravlenie = !napravlenie;
+            if (butObj.position.y == point[0].position.y) napravlenie = true;
         }
 
     }
