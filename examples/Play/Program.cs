@@ -8,6 +8,7 @@ using UnityEngine.UI;
 
 // The host's part: loads MainMenu, runs the frames and takes the player's clicks, one command a
 // line ("click NAME", "wait SECONDS"), printing the screen as text after each.
+CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 Scenes.Register();
 Engine.Open("MainMenu");
 Engine.Step();
@@ -18,7 +19,7 @@ while (!Application.quitCalled && (line = Console.ReadLine()) != null) {
     if (words[0] == "click" && words.Length == 2) {
         if (!Engine.Click(words[1])) Console.WriteLine("no button to press: " + words[1]);
     }
-    else if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds)) {
+    else if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], out var seconds)) {
         Engine.Run(seconds);
     }
     else {
@@ -30,17 +31,20 @@ while (!Application.quitCalled && (line = Console.ReadLine()) != null) {
 if (Application.quitCalled) Console.WriteLine("quit");
 
 static void Print() {
-    Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "== {0}, time {1:0.00}", SceneManager.activeScene, Time.time));
+    Console.WriteLine($"== {SceneManager.activeScene}, time {Time.time:0.00}");
     var hero = GameObject.Find("Di");
     if (hero != null) {
         float x = hero.transform.position.x;
         var ahead = TerrainPosicion.allPlatform.Where(p => p.spRand != 0 && p.transform.position.x > x).OrderBy(p => p.transform.position.x);
-        Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "run time {0:0.00}, hero x {1:0.00}; platforms ahead: {2}", GeneraticTerrain.mainTaimer, x,
-            string.Join(", ", ahead.Select(p => string.Format(CultureInfo.InvariantCulture, "{0} at {1:0.00}", p.GetComponent<SpriteRenderer>().sprite.name, p.transform.position.x)))));
+        Console.WriteLine($"run time {GeneraticTerrain.mainTaimer:0.00}, hero x {x:0.00}; platforms ahead: " + string.Join(", ", ahead.Select(p => $"{p.GetComponent<SpriteRenderer>().sprite.name} at {p.transform.position.x:0.00}")));
+        var back = Engine.Live<Background>().Where(b => b.gameObject.name == "Backgraund(Clone)").Select(b => $"{b.transform.position.x:0.00}");
+        Console.WriteLine($"back tiles at {string.Join(", ", back)}; wheel at {GameObject.Find("Wheel").transform.rotation.eulerAngles.z % 360:0} degrees; {GameObject.Find("Time").GetComponent<SpriteRenderer>().sprite.name}");
     }
-    foreach (var answer in Engine.Live<ButtonImage>()) {
-        Console.WriteLine(answer.gameObject.name + ": " + (answer.img.sprite?.name ?? "blank") + (answer.GetComponent<Button>().interactable ? ", pressable" : ", locked"));
+    var buttons = Engine.Live<Button>().ToLookup(b => b.GetComponent<ButtonImage>() != null);
+    foreach (var answer in buttons[true]) {
+        Console.WriteLine($"{answer.gameObject.name}: {answer.GetComponent<Image>().sprite?.name ?? "blank"} at y {answer.transform.position.y:0.00}, {(answer.interactable ? "pressable" : "locked")}");
     }
+    Console.WriteLine("buttons: " + string.Join(", ", buttons[false].Select(b => b.gameObject.name + (b.interactable ? "" : " (locked)"))));
     var texts = Engine.Live<Text>().Select(t => t.gameObject.name + ": " + t.text.Replace("\n", " ")).ToList();
     if (texts.Count > 0) Console.WriteLine(string.Join("; ", texts));
     if (AudioSource.played.Count > 0) Console.WriteLine("sounds: " + string.Join(", ", AudioSource.played));
