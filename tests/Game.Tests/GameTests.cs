@@ -122,8 +122,9 @@ public class GameTests {
         Assert.Equal(2.7f, DiegoPos.diegoSpeed, 3);
         Assert.Equal(0.85f, DiegoPos.animSpeed, 3);
         Assert.Equal(1, Heard("right"));
-        Assert.NotEqual(platform, Game.PlatformEqual());
-        RightButton();
+        var next = Game.PlatformEqual();
+        Assert.NotEqual(platform, next);
+        Assert.Contains(next.GetComponent<SpriteRenderer>().sprite.name, new[] { Shape("Button1"), Shape("Button2"), Shape("Button3") });
         Engine.Run(0.26f);
         Assert.True(Shown("Effect(Clone)"));
         Engine.Run(0.06f);
@@ -149,10 +150,11 @@ public class GameTests {
         Play();
         float platform = Game.PlatformEqual().transform.position.x;
         while (!Shown("PanelResultat")) {
-            Assert.True(Hero.position.x < platform - 5 || GeneraticTerrain.mainTaimer < 8);
+            Assert.True(GeneraticTerrain.mainTaimer < 8);
             Engine.Step();
         }
-        Assert.InRange(platform - Hero.position.x, 3.7f, 5);
+        // CriticalPlatform looks every 0.5 s, in which the hero runs 1.25.
+        Assert.InRange(platform - Hero.position.x, 3.75f, 5);
         Engine.Run(2);
         Assert.Equal(1, Heard("gameover"));
     }
@@ -245,7 +247,7 @@ public class GameTests {
         Drop(Game.clockBonus, 3);
         Drop(Game.bonus, 4);
         Engine.Run(1.3f);
-        Assert.Equal(new[] { "coin", "crystal", "clock", "booster" }, AudioSource.played.Where(c => c != "foot").Skip(2));
+        Assert.Equal(new[] { "go", "click", "coin", "crystal", "clock", "booster" }, AudioSource.played.Where(c => c != "foot"));
         Assert.Empty(Engine.Live<Mony>());
         Assert.Equal("140", Text("Score"));
         Assert.Equal("1", Text("Freezes"));
