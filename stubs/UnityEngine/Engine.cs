@@ -37,13 +37,15 @@ namespace UnityEngine {
             SceneManager.Build(scene);
         }
 
-        // One frame of 0.02 s; input, such as a click, comes after Start and before the updates.
-        // True when a scene was loaded at its end.
+        // One frame of 0.02 s: Start for new scripts, the input (such as a click), FixedUpdate and
+        // contacts while time runs, Update, coroutines and animation; then destroyed objects go
+        // and a pending scene loads. True when a scene was loaded.
         public static bool Step(Action input = null) {
             frame++;
             Time.deltaTime = Frame * Time.timeScale;
             Time.time += Time.deltaTime;
-            for (var fresh = Live<MonoBehaviour>().Where(b => !b.started).ToList(); fresh.Count > 0; fresh = Live<MonoBehaviour>().Where(b => !b.started).ToList()) {
+            List<MonoBehaviour> fresh;
+            while ((fresh = Live<MonoBehaviour>().Where(b => !b.started).ToList()).Count > 0) {
                 foreach (var script in fresh) {
                     script.started = true;
                     script.Receive("Start");

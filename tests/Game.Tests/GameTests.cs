@@ -51,10 +51,9 @@ public class GameTests {
     }
 
     // A pickup made from the scene's own prefab, in the hero's way.
-    static GameObject Drop(GameObject prefab, float ahead) {
+    static void Drop(GameObject prefab, float ahead) {
         var pickup = (GameObject)UnityEngine.Object.Instantiate(prefab);
         pickup.transform.position = new Vector2(Hero.position.x + ahead, Hero.position.y);
-        return pickup;
     }
 
     // Plays on, answering right whenever the hero nears a shaped platform, until the run time.
