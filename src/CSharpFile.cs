@@ -99,6 +99,7 @@ public class GeneraticTerrain : MonoBehaviour {
     public static float timeAvtoGame;
     public static bool timeKor;
     public Text timeSuprerP;
+    IEnumerator bonusAvto;//the booster pass now running, for GameStop to stop
 
     public GameObject canvasPausMenu, effectPlatform, mony, sabfir, bonus;
 
@@ -218,7 +219,7 @@ public class GeneraticTerrain : MonoBehaviour {
         // A booster pickup sets timeKor and a positive countdown; both are needed to start each
         // pass.
         if (timeKor && TimeAvtoGame()) {
-            StartCoroutine(BonusAvtoGame());
+            StartCoroutine(bonusAvto = BonusAvtoGame());
         }
         if (pausEnable == 1) {
             _pause.interactable = false;
@@ -348,7 +349,7 @@ public class GeneraticTerrain : MonoBehaviour {
         return true;
     }
     void GameStop() {
-        StopCoroutine(BonusAvtoGame());
+        if (bonusAvto != null) StopCoroutine(bonusAvto);
         panelResultat.SetActive(true);
         DiegoPos.go = false;
         button1.SetActive(false);
@@ -697,8 +698,10 @@ public class Resultat : MonoBehaviour {
         avto.text = "- " + Mony.avto.ToString();
         clock.text = "- " + Mony.clock.ToString();
         score.text = "Score \n" + GeneraticTerrain.ballsNum.ToString();
-        // Minutes, then the remainder rounded to whole seconds, unpadded: 125.4 gives "2 : 5".
-        timeGame.text = "Time Game " + "\n" + Mathf.Floor(GeneraticTerrain.mainTaimer / 60).ToString() + " : " + ((GeneraticTerrain.mainTaimer) - (Mathf.Floor(GeneraticTerrain.mainTaimer/60) * 60)).ToString("0");
+        // Rounded to whole seconds, then minutes and the seconds left, unpadded: 125.4 gives "2 : 5",
+        // 119.6 gives "2 : 0".
+        float runTime = Mathf.Floor(GeneraticTerrain.mainTaimer + 0.5f);
+        timeGame.text = "Time Game " + "\n" + Mathf.Floor(runTime / 60).ToString() + " : " + ((runTime) - (Mathf.Floor(runTime/60) * 60)).ToString("0");
     }
 }
 
