@@ -119,14 +119,14 @@ public class GeneraticTerrain : MonoBehaviour {
     bool corGameOver;
     //Рекламный эффект
     ReclamaShow reclama;
-    bool clearCash;
+    bool clearCache;
 
     /// <summary>
     /// Static fields survive a scene load, so each run resets scores, counters, speeds and pause
     /// state here.
     /// </summary>
     void Start() {
-        clearCash = false;
+        clearCache = false;
         reclama = new ReclamaShow();
         corGameOver = true;
         pausEnable = 1;
@@ -208,7 +208,7 @@ public class GeneraticTerrain : MonoBehaviour {
     }
 
     void Update() {
-        if (!clearCash) StartCoroutine(ClearCash());
+        if (!clearCache) StartCoroutine(ClearCache());
         if (corCriticalPl) {
             StartCoroutine(CriticalPlatform());
         }
@@ -535,13 +535,13 @@ public class GeneraticTerrain : MonoBehaviour {
     /// Очистка кеша каждые 15 секунд
     /// </summary>
     /// <returns></returns>
-    IEnumerator ClearCash() {
+    IEnumerator ClearCache() {
         // Flag set first so Update starts no other copy; a full collection runs at most once every
         // 15 s.
-        clearCash = true;
+        clearCache = true;
         GC.Collect();
         yield return new WaitForSeconds(15);
-        clearCash = false;
+        clearCache = false;
 
     }
     #region Кнопки Канваса
