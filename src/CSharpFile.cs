@@ -313,23 +313,23 @@ public class GeneraticTerrain : MonoBehaviour {
         //Первый элемент ноль по-этому начинаем со второго
         for (int i = 1; i < 3; i++) {
             //присваивание случайной фигуры согласно условию метода проверки
-            int ki;
+            int decoy;
             // Decoys come from 0 to 28 and are redrawn until they differ from every earlier entry,
             // so all three buttons show different shapes.
             do {
                 //Очень важный код : до той поры пока найденный спрайт не будет совпадать с уже существующим происходит рандомизация
-                ki = UnityEngine.Random.Range(0, 29);
-            } while (!CheckPlatform(platformButton, i, ki));
+                decoy = UnityEngine.Random.Range(0, 29);
+            } while (!CheckPlatform(platformButton, i, decoy));
             //присвоим его в массив
-            platformButton[i] = ki;
+            platformButton[i] = decoy;
         }
         //Перемешиваем порядок появления кнопок на канвасе
-        int ncn = 1;
+        int nextDecoy = 1;
         for (int i = 0; i < 3; i++) {
             if (i == buttonTrue) btnImg[buttonTrue].ChangeImage(platformButton[0]);
             else {
-                btnImg[i].ChangeImage(platformButton[ncn]);
-                ncn++;
+                btnImg[i].ChangeImage(platformButton[nextDecoy]);
+                nextDecoy++;
             }
         }
 
@@ -506,8 +506,8 @@ public class GeneraticTerrain : MonoBehaviour {
         switch (randBo) {
             case 0: case 1:
                 //Бустер
-                GameObject butset = (GameObject)Instantiate(bonus);
-                butset.transform.position = new Vector2(Current_Nearest_Platform.transform.position.x, Current_Nearest_Platform.transform.position.y + 3.8F);
+                GameObject booster = (GameObject)Instantiate(bonus);
+                booster.transform.position = new Vector2(Current_Nearest_Platform.transform.position.x, Current_Nearest_Platform.transform.position.y + 3.8F);
 
 
                 break;
