@@ -87,7 +87,7 @@ public class GeneraticTerrain : MonoBehaviour {
     public int buttonTrue;
     public Text balls;
     public static int ballsNum;
-    private SpriteRenderer timeSprite2;
+    private SpriteRenderer timeRenderer;
 
     private float _timer;
     public static float mainTaimer;
@@ -147,7 +147,7 @@ public class GeneraticTerrain : MonoBehaviour {
         corCriticalPl = false;
 
         //Картинка часов заморозки
-        timeSprite2 = TimeObj.GetComponent<SpriteRenderer>();
+        timeRenderer = TimeObj.GetComponent<SpriteRenderer>();
 
         //Код бонусов роста очков за платформы и количество тайма
         timeAvtoGame = 0f;
@@ -377,10 +377,10 @@ public class GeneraticTerrain : MonoBehaviour {
     IEnumerator Klok() {
         clockBonusRef.GetComponent<Button>().interactable = false;
         for (int i = 0; i < 9; i++) {
-            timeSprite2.sprite = timeSprite[i];
+            timeRenderer.sprite = timeSprite[i];
             yield return new WaitForSeconds(3f);
         }
-        timeSprite2.sprite = timeSprite[0];
+        timeRenderer.sprite = timeSprite[0];
         clockBonusRef.GetComponent<Button>().interactable = true;
     }
 
