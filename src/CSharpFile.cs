@@ -791,10 +791,10 @@ public class ImgRotation : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        ImageRat();
+        RotateImage();
     }
 
-    void ImageRat() {
+    void RotateImage() {
         // Past 30 s of run time this turns 55 degrees a second about z.
         if (GeneraticTerrain.mainTaimer > 30)  transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z + 55 * Time.deltaTime);
         
