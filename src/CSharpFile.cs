@@ -105,7 +105,7 @@ public class GeneraticTerrain : MonoBehaviour {
 
     private Transform tranB1, tranB2, tranB3;
     private GameObject Current_Nearest_Platform;
-    //Заморозка врeмени
+    //Заморозка времени
     public GameObject clockBonus, clockBonusRef;
     public Text countClock;
     public static int clockCount;
@@ -278,10 +278,10 @@ public class GeneraticTerrain : MonoBehaviour {
         corCriticalPl = true;
     }
     /// <summary>
-    /// Мой код генератора бeкграунда
+    /// Мой код генератора бекграунда
     /// </summary>
-    /// <param name="instant"> определить не инстантризированый бeкграунд</param>
-    /// <param name="buffer"> определить источник из которого будет создаваться бeкграунд</param>
+    /// <param name="instant"> определить не инстантризированый бекграунд</param>
+    /// <param name="buffer"> определить источник из которого будет создаваться бекграунд</param>
     void BackgroundPoz(ref GameObject instant, GameObject buffer) {
         // Three copies 53.31 apart, at x = -20, 33.31 and 86.62; instant ends up holding only the
         // last.
@@ -483,7 +483,7 @@ public class GeneraticTerrain : MonoBehaviour {
         // so every call site advances it. Convert.ToInt32 rounds to nearest, so 9.6 s shows as
         // "10".
         if (timeAvtoGame > 0) {
-            /*Cчитает секунды*/
+            /*Считает секунды*/
             timeAvtoGame -= Time.deltaTime;
             timeSuprerP.text = Convert.ToInt32(timeAvtoGame).ToString();
             return true;
