@@ -258,7 +258,7 @@ public class GeneraticTerrain : MonoBehaviour {
 
         if (targetE != null) {
             Current_Nearest_Platform = targetE;
-            return targetE.gameObject;
+            return targetE;
         }
         else
             return null;
@@ -701,7 +701,7 @@ public class Resultat : MonoBehaviour {
         // Rounded to whole seconds, then minutes and the seconds left, unpadded: 125.4 gives "2 : 5",
         // 119.6 gives "2 : 0".
         float runTime = Mathf.Floor(GeneraticTerrain.mainTaimer + 0.5f);
-        timeGame.text = "Time Game " + "\n" + Mathf.Floor(runTime / 60).ToString() + " : " + ((runTime) - (Mathf.Floor(runTime/60) * 60)).ToString("0");
+        timeGame.text = "Time Game " + "\n" + Mathf.Floor(runTime / 60).ToString() + " : " + (runTime - (Mathf.Floor(runTime/60) * 60)).ToString("0");
     }
 }
 
