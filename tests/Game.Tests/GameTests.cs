@@ -9,8 +9,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test plays a job as the player does, with clicks and waiting, in the scenes that
-// examples/Play builds, and reads what the player would see or hear.
+// Each test plays one part of the game as the player does, with clicks and waiting, in the
+// scenes that examples/Play builds, and reads what the player would see or hear.
 public class GameTests {
 
     static GameTests() {
